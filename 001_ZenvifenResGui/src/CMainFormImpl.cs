@@ -11,6 +11,7 @@ namespace Zenvifen.Res.Gui {
 		/// C'tor.
 		/// </summary>
 		public CMainFormImpl() {
+			InitializeComponent();
 		}
 
 		/// <summary>

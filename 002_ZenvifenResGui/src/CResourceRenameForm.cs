@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Reflection;
 
-using Utility;
 
 namespace Zenvifen.Res.Gui
 {

@@ -7,15 +7,6 @@ using System.Windows.Forms;
 
 using Zenvifen;
 using Zenvifen.Res;
-using Zenvifen.Res.Db;
-using Zenvifen.Res.Db.Flate;
-using Zenvifen.Res.Db.Ipm;
-using Zenvifen.Res.Db.Fh;
-using Zenvifen.Res.Db.Cab;
-using Zenvifen.Res.Db.Avi4;
-using Zenvifen.Res.Db.Ies;
-using Zenvifen.Res.Db.Ias;
-using Zenvifen.Res.Db.Ifo;
 
 
 namespace Zenvifen.Res.Gui
