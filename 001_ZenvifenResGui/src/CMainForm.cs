@@ -34,6 +34,13 @@ namespace Zenvifen.Res.Gui
 		/// </summary>
 		protected bool IsRegistered;
 
+		/// <summary>
+		/// The dialog that ShowDialogUntilClosed shows, and whether its OK handler asked it to
+		/// stay open.
+		/// </summary>
+		private Form OpenDialog;
+		private bool OpenDialogStaysOpen;
+
 		private ResourceManager LocRM;
 
 		protected System.ComponentModel.Container components = null;
@@ -290,7 +297,6 @@ namespace Zenvifen.Res.Gui
 			// 
 			// CMainForm
 			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(368, 270);
 			this.Controls.Add(this.PropGrid);
 			this.Controls.Add(this.MainToolBar);
@@ -411,6 +417,28 @@ namespace Zenvifen.Res.Gui
 			}
 		}
 
+		/// <summary>
+		/// Shows a dialog whose OK handler sets DialogResult back to None to keep it open. Under
+		/// Mono the OK button's DialogResult has closed the dialog before that handler runs, so a
+		/// dialog that asked to stay open is shown again.
+		/// </summary>
+		protected DialogResult ShowDialogUntilClosed(Form Dlg)
+		{
+			DialogResult Result;
+
+			OpenDialog = Dlg;
+			((Button) Dlg.AcceptButton).Click += new EventHandler(OpenDialogAcceptButton_Click);
+			Dlg.Closing += new CancelEventHandler(OpenDialog_Closing);
+			do
+			{
+				OpenDialogStaysOpen = false;
+				Result = Dlg.ShowDialog(this);
+			}
+			while (OpenDialogStaysOpen);
+
+			return Result;
+		}
+
 		#endregion
 
 		#region Event Handler
@@ -448,6 +476,22 @@ namespace Zenvifen.Res.Gui
 			{
 				MenuItemEditSearch_Click(Sender, Args);
 			}
+		}
+
+		/// <summary>
+		/// Runs after the dialog's own OK handler.
+		/// </summary>
+		private void OpenDialogAcceptButton_Click(object Sender, EventArgs Args)
+		{
+			OpenDialogStaysOpen = (OpenDialog.DialogResult == DialogResult.None);
+		}
+
+		/// <summary>
+		/// A dialog that closes after its OK handler has run (.NET) is not shown again.
+		/// </summary>
+		private void OpenDialog_Closing(object Sender, CancelEventArgs Args)
+		{
+			OpenDialogStaysOpen = false;
 		}
 
 		private void MenuItemFileOpen_Click(object Sender, EventArgs Args)
@@ -494,7 +538,7 @@ namespace Zenvifen.Res.Gui
 				Dlg.BaseFileName = ResHolder.BaseFileName;
 				Dlg.FileExtension = CResHolder.FILE_EXTENSION;
 
-				if (Dlg.ShowDialog(this) == DialogResult.OK)
+				if (ShowDialogUntilClosed(Dlg) == DialogResult.OK)
 				{
 					ResHolder.SaveIn(Dlg.Directory, Dlg.BaseFileName);
 					ShowResHolder(ResHolder);
@@ -517,7 +561,7 @@ namespace Zenvifen.Res.Gui
 			{
 				CResourceCreateForm Dlg = new CResourceCreateForm();
 
-				if (Dlg.ShowDialog(this) == DialogResult.OK)
+				if (ShowDialogUntilClosed(Dlg) == DialogResult.OK)
 				{
 					ResHolder.AddResource(Dlg.ResourceName, Dlg.ResourceType);
 					ShowResHolder(ResHolder);
@@ -543,7 +587,7 @@ namespace Zenvifen.Res.Gui
 				CResourceRenameForm Dlg = new CResourceRenameForm();
 				Dlg.ResourceNameOld = ResourceNameOld;
 
-				if (Dlg.ShowDialog(this) == DialogResult.OK)
+				if (ShowDialogUntilClosed(Dlg) == DialogResult.OK)
 				{
 					ResHolder.RenameResource(ResourceNameOld, Dlg.ResourceNameNew);
 					ShowResHolder(ResHolder);
@@ -596,7 +640,7 @@ namespace Zenvifen.Res.Gui
 			try
 			{
 				CToolsRegisterForm Dlg = new CToolsRegisterForm();
-				Dlg.ShowDialog(this);
+				ShowDialogUntilClosed(Dlg);
 
 				if (Dlg.IsRegistered)
 				{
