@@ -349,7 +349,20 @@ namespace Zenvifen.Res.Gui
 
 				CultureInfoNames.Remove(CultureInfoName);
 				CultureResources.Remove(CultureInfoName);
-				BuildPropDescCol();
+
+				// Only a resource that no remaining culture holds loses its descriptor.
+				foreach (CResHolderDescriptor Descriptor in new ArrayList(_PropDescCol))
+				{
+					bool Held = false;
+					foreach (Hashtable Resources in CultureResources.Values)
+					{
+						Held = Held || Resources.Contains(Descriptor.ResourceName);
+					}
+					if (Held == false)
+					{
+						_PropDescCol.Remove(Descriptor);
+					}
+				}
 			}
 			catch
 			{

@@ -91,6 +91,13 @@ namespace ZenvifenResGui.Tests
 			CMainFormImpl MainForm = UiHelper.StartMainForm(Path.Combine(Dir, "Strings.resx"));
 			try
 			{
+				UiHelper.OnDialog<CResourceCreateForm>(Form =>
+				{
+					Form.ComboBoxResourceType.SelectedItem = typeof(int);
+					Form.TextBoxResourceName.Text = "Count";
+					Form.AcceptButton.PerformClick();
+				});
+				UiHelper.Click(MainForm, 1, 0);
 				UiHelper.OnDialog<CCultureDeleteForm>(Form =>
 				{
 					ComboBox Cultures = (ComboBox) UiHelper.Find(Form, "ComboBoxCultureInfo");
@@ -109,6 +116,9 @@ namespace ZenvifenResGui.Tests
 				Assert.False(File.Exists(GermanFile));
 				MainForm.PropGridSelectGridItem("OnlyGerman", "String");
 				Assert.NotEqual("OnlyGerman", MainForm.PropGrid.SelectedGridItem.Label);
+				MainForm.PropGridSelectGridItem("Count", "Int32");
+				Assert.Equal("Count", MainForm.PropGrid.SelectedGridItem.Label);
+				Assert.Equal("Int32", MainForm.PropGrid.SelectedGridItem.Parent.Label);
 			}
 			finally
 			{
