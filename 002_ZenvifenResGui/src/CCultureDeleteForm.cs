@@ -60,6 +60,11 @@ namespace Zenvifen.Res.Gui
                     // selected to work with.
                     ComboBoxCultureInfo.SelectedIndex = 0;
 				}
+				else
+				{
+					// None of the names is a known culture, so there is nothing to delete.
+					ButtonOK.Enabled = false;
+				}
 
 				ComboBoxCultureInfo.EndUpdate();
 

@@ -252,7 +252,7 @@ namespace Zenvifen.Res.Gui
 					// for a null value.
 					if(PropGrid.SelectedGridItem.PropertyDescriptor != null &&  PropGrid.SelectedGridItem.PropertyDescriptor.GetValue(null) != null)
 					{
-						TextBoxPropValue.Text = PropGrid.SelectedGridItem.Value.ToString();
+						TextBoxPropValue.Text = (PropGrid.SelectedGridItem.Value is string[]) ? String.Join(Environment.NewLine, (string[]) PropGrid.SelectedGridItem.Value) : PropGrid.SelectedGridItem.Value.ToString();
 					}
 					else
 					{
@@ -296,7 +296,7 @@ namespace Zenvifen.Res.Gui
 
 				if(PropGrid.SelectedGridItem.PropertyDescriptor != null &&  PropGrid.SelectedGridItem.PropertyDescriptor.GetValue(null) != null)
 				{
-					TextBoxPropValue.Text = PropGrid.SelectedGridItem.Value.ToString();
+					TextBoxPropValue.Text = (PropGrid.SelectedGridItem.Value is string[]) ? String.Join(Environment.NewLine, (string[]) PropGrid.SelectedGridItem.Value) : PropGrid.SelectedGridItem.Value.ToString();
 				}
 				else
 				{
@@ -347,7 +347,7 @@ namespace Zenvifen.Res.Gui
 							{
 								TextBoxPropValue.Text = "";
 							}
-							ResItemDescriptor.SetValue(PropGrid, TextBoxPropValue.Text);
+							ResItemDescriptor.SetValue(PropGrid, (ResItemDescriptor.ResourceType == typeof(string[])) ? (object) TextBoxPropValue.Lines : TextBoxPropValue.Text);
 						}
 					}
 				}

@@ -683,7 +683,12 @@ namespace Zenvifen.Res.Gui
 		{
 			try
 			{
-				EnableForm();
+				// During a search the form stays blocked; the search's own EnableForm follows the
+				// new range when it ends.
+				if (!Processing)
+				{
+					EnableForm();
+				}
 			}
 			catch (Exception e)
 			{
@@ -696,8 +701,11 @@ namespace Zenvifen.Res.Gui
 			try
 			{
 				// The handler swallows exceptions because text can change before any range is
-				// selected.
-				ButtonSearch.Enabled = ValidateForm();
+				// selected. During a search Search stays disabled.
+				if (!Processing)
+				{
+					ButtonSearch.Enabled = ValidateForm();
+				}
 			}
 			catch
 			{

@@ -15,13 +15,18 @@ namespace ZenvifenResGui.Tests
 		/// </summary>
 		static void Edit(CMainForm MainForm, string ResourceName, string Category, System.Action<CResHolderItem> Answer)
 		{
+			Edit(MainForm, ResourceName, Category, (CResHolderTypeEditorForm Form) => Answer((CResHolderItem) Form.PropGrid.SelectedObject));
+		}
+
+		static void Edit(CMainForm MainForm, string ResourceName, string Category, System.Action<CResHolderTypeEditorForm> Answer)
+		{
 			MainForm.PropGridSelectGridItem(ResourceName, Category);
 			GridItem Item = MainForm.PropGrid.SelectedGridItem;
 			UITypeEditor Editor = (UITypeEditor) Item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
 
 			UiHelper.OnDialog<CResHolderTypeEditorForm>(Form =>
 			{
-				Answer((CResHolderItem) Form.PropGrid.SelectedObject);
+				Answer(Form);
 				Form.Close();
 			});
 			Editor.EditValue((ITypeDescriptorContext) Item, (ITypeDescriptorContext) Item, Item.Value);
@@ -32,9 +37,27 @@ namespace ZenvifenResGui.Tests
 		public void EditedCultureValuesAreSavedToTheirFiles()
 		{
 			string Dir = UiHelper.CreateSet();
+			UiHelper.Write(Path.Combine(Dir, "Strings.fr.resx"), "Lines", new string[] { "un", "deux" });
 			CMainFormImpl MainForm = UiHelper.StartMainForm(Path.Combine(Dir, "Strings.resx"));
 			try
 			{
+				// A string array is edited in the text box one element a line.
+				Edit(MainForm, "Lines", "String[]", (CResHolderTypeEditorForm Form) =>
+				{
+					GridItem Root = Form.PropGrid.SelectedGridItem;
+					while (Root.Parent != null)
+					{
+						Root = Root.Parent;
+					}
+					Form.PropGrid.SelectedGridItem = Root.GridItems["String[]"].GridItems["fr"];
+					Assert.Equal(new string[] { "un", "deux" }, Form.TextBoxPropValue.Lines);
+					Form.TextBoxPropValue.Focus();
+					Form.TextBoxPropValue.AppendText("\ntrois");
+					Form.PropGrid.Focus();
+				});
+				UiHelper.Click(MainForm, 0, 1);
+				Assert.Equal(new string[] { "un", "deux", "trois" }, UiHelper.Read(Path.Combine(Dir, "Strings.fr.resx"), "Lines"));
+
 				Edit(MainForm, "Hello", "String", Item => Item.PropDescCol.Find("de-DE", false).SetValue(null, "Servus"));
 				UiHelper.Click(MainForm, 0, 1);
 
