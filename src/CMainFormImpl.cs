@@ -40,7 +40,7 @@ namespace Zenvifen.Res.Gui {
 			this.MainStatusBar.Location = new System.Drawing.Point(0, 248);
  
 			this.ClientSize = new System.Drawing.Size(368, 270);
-			((System.Windows.Forms.Form)this).Location = new System.Drawing.Point(0, 0);
+			this.Location = new System.Drawing.Point(0, 0);
 			this.Name = "CMainFormImpl";
 			this.ResumeLayout(false);
 			this.PerformLayout();

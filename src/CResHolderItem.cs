@@ -51,8 +51,7 @@ namespace Zenvifen.Res.Gui
 		/// </summary>
 		AttributeCollection ICustomTypeDescriptor.GetAttributes()
 		{
-			AttributeCollection AttrCol = new AttributeCollection(null);
-			return AttrCol;
+			return new AttributeCollection(null);
 		}
 
 		string ICustomTypeDescriptor.GetClassName()
@@ -87,14 +86,12 @@ namespace Zenvifen.Res.Gui
 
 		EventDescriptorCollection ICustomTypeDescriptor.GetEvents()
 		{
-			EventDescriptorCollection EvtDescCol = new EventDescriptorCollection(null);
-			return EvtDescCol;
+			return new EventDescriptorCollection(null);
 		}
 
 		EventDescriptorCollection ICustomTypeDescriptor.GetEvents(Attribute[] Attributes)
 		{
-			EventDescriptorCollection EvtDescCol = new EventDescriptorCollection(null);
-			return EvtDescCol;
+			return new EventDescriptorCollection(null);
 		}
 
 		PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties()

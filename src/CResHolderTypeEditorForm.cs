@@ -239,8 +239,7 @@ namespace Zenvifen.Res.Gui
 						}
 						else
 						{
-							CultureInfo CI = new CultureInfo(PropKey);
-							LabelCultureInfoDisplayName.Text = CI.DisplayName;
+							LabelCultureInfoDisplayName.Text = new CultureInfo(PropKey).DisplayName;
 						}
 					}
 					catch
@@ -285,8 +284,7 @@ namespace Zenvifen.Res.Gui
 					}
 					else
 					{
-						CultureInfo CI = new CultureInfo(PropKey);
-						LabelCultureInfoDisplayName.Text = CI.DisplayName;
+						LabelCultureInfoDisplayName.Text = new CultureInfo(PropKey).DisplayName;
 					}
 				}
 				catch

@@ -49,7 +49,7 @@ namespace Zenvifen.Res.Gui
 				TextBoxResourceNameOld.Enabled = false;
 				// The new-name box is empty at this point, so OK always starts disabled until a
 				// name is set or typed.
-				ButtonOK.Enabled = (ValidateForm() == true ? true : false);
+				ButtonOK.Enabled = ValidateForm();
 
 				// Runs after the designer texts are set, so localized strings replace the
 				// defaults; GetString returns null for a missing key, which leaves that caption
@@ -315,7 +315,7 @@ namespace Zenvifen.Res.Gui
 			try{
 				// Keeps the OK button's state in step with every edit, so a blank name cannot be
 				// confirmed by mouse.
-				ButtonOK.Enabled = (ValidateForm() == true ? true : false);
+				ButtonOK.Enabled = ValidateForm();
 
 			}catch{}
 		}
