@@ -44,11 +44,11 @@ namespace Zenvifen.Res.Gui
 				// Only cultures that both appear in the framework's culture list and in the given
 				// names are offered, so a name in the list that matches no known culture is
 				// silently skipped.
-				foreach (CultureInfo Temp in CultureInfo.GetCultures(CultureTypes.AllCultures))
+				foreach (CultureInfo Culture in CultureInfo.GetCultures(CultureTypes.AllCultures))
 				{
-					if (CurrentCultureInfoNames != null && CurrentCultureInfoNames.IndexOf(Temp.Name) > -1)
+					if (CurrentCultureInfoNames != null && CurrentCultureInfoNames.IndexOf(Culture.Name) > -1)
 					{
-						ComboBoxCultureInfo.Items.Add(new CCultureInfoItem(Temp));
+						ComboBoxCultureInfo.Items.Add(new CCultureInfoItem(Culture));
 					}
 				}
 
